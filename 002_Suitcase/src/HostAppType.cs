@@ -1,0 +1,22 @@
+using System.IO.Compression;
+using System.Windows.Forms;
+
+namespace Suitcase
+{
+    #region toph
+    public enum HostAppType
+    {
+        /// <summary>
+        /// First member, so an unset HostAppType defaults to None.
+        /// </summary>
+        None,
+        AfterEffects,
+        Illustrator,
+        InCopy,
+        InDesign,
+        Photoshop,
+        Quark
+    }
+
+    #endregion
+}
