@@ -1,17 +1,7 @@
 using System.Windows.Forms;
 using System.Windows;
-using Suitcase.Fonts;
-using Suitcase.Print;
-using Suitcase.PreviewPlugins;
 using Suitcase.UICoreInterface;
-using Suitcase.UserInterface;
-using Suitcase.UserInterface.CustomComponents;
-using Suitcase.Setup;
-using Suitcase.Setup.LeftPane;
-using Suitcase.Helper;
-using Suitcase.Interface;
 using System.Drawing.Printing;
-using Points2Pixels;
 using Newtonsoft.Json;
 using Suitcase.DataObjects;
 

@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
 using Quavavan.CoreServices;
+using Suitcase.UICoreInterface;
 
 namespace Suitcase.MainView
 {
