@@ -14,9 +14,6 @@ namespace Suitcase
         [STAThread]
         static void Main()
         {
-            Application.EnableVisualStyles();
-            Application.SetCompatibleTextRenderingDefault(false);
-
             LoginView loginView = new LoginView();
             Form mainForm = new Form();
             mainForm.Text = SuitcaseResources.ApplicationName;
