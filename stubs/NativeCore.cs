@@ -103,7 +103,6 @@ namespace Suitcase.UICoreInterface
             JObject owner = ReadJson(Path.Combine(vault, VaultFileName));
             if (owner == null)
             {
-                Directory.CreateDirectory(vault);
                 WriteJson(Path.Combine(vault, VaultFileName), Owner(account));
             }
             else if ((string)owner["userId"] != (string)account["userId"])
@@ -141,7 +140,6 @@ namespace Suitcase.UICoreInterface
             {
                 try
                 {
-                    Directory.CreateDirectory(path);
                     if (File.Exists(vaultFile))
                     {
                         return VaultCreationError;
