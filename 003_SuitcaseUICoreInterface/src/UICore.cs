@@ -22,6 +22,7 @@ namespace Suitcase.UICoreInterface
             if(lUICore != null)
             {
                 NativeMethods.UICore_Destroy(lUICore);
+                mUICore = null;
             }
         }
         
@@ -31,6 +32,7 @@ namespace Suitcase.UICoreInterface
             if(lUICore != null)
             {
                 NativeMethods.UICore_Destroy(lUICore);
+                mUICore = null;
             }
         }
         
@@ -44,6 +46,7 @@ namespace Suitcase.UICoreInterface
                 if(lUICore != null)
                 {
                     NativeMethods.UICore_Destroy(lUICore);
+                    mUICore = null;
                 }
             }
         }
