@@ -32,22 +32,24 @@ namespace Quavavan.CoreServices
 		/// </summary>
 		 public static string GetWindowsVersionName()
 		{
-			// WMI query on Win32_OperatingSystem; Get() may be slow and can throw if the WMI
-			// service is unavailable.
-			ManagementObjectSearcher searcher = new ManagementObjectSearcher("SELECT * FROM  Win32_OperatingSystem");
-				
 			// Stays empty when no instance has a Caption, giving a result like " (x64)".
 			string currentOS = string.Empty;
-			
-			foreach (ManagementObject os in searcher.Get())
+
+			// WMI query on Win32_OperatingSystem; Get() may be slow and can throw if the WMI
+			// service is unavailable. The searcher and its results are disposed once read.
+			using (ManagementObjectSearcher searcher = new ManagementObjectSearcher("SELECT * FROM  Win32_OperatingSystem"))
+			using (ManagementObjectCollection osInstances = searcher.Get())
 			{
-                object osSeriesPropertyValue = os.GetPropertyValue("Caption");
-	
-				if (osSeriesPropertyValue != null)
+				foreach (ManagementObject os in osInstances)
 				{
-					currentOS = osSeriesPropertyValue.ToString();
-					// Only the first instance with a non-null Caption is used.
-					break;
+                    object osSeriesPropertyValue = os.GetPropertyValue("Caption");
+	
+					if (osSeriesPropertyValue != null)
+					{
+						currentOS = osSeriesPropertyValue.ToString();
+						// Only the first instance with a non-null Caption is used.
+						break;
+					}
 				}
 			}
 
