@@ -154,10 +154,10 @@ namespace Suitcase
                             if (File.Exists(oldPluginPath) || Directory.Exists(oldPluginPath))
                             {
                                 // Remove whatever already sits under the same name in the Disabled plugin folder, so the move can succeed...
-                                while (File.Exists(newPluginPath) || Directory.Exists(newPluginPath))
+                                if (File.Exists(newPluginPath) || Directory.Exists(newPluginPath))
                                 {
-                                    // Loops until the target name is gone. If DeleteFolder can't
-                                    // remove it, this never ends.
+                                    // Tried once: if DeleteFolder can't remove it, the move below
+                                    // fails and is not reported here.
                                     installerProcess.DeleteFolder(Program.TheMainFrame, newPluginPath);
                                 }
 
@@ -323,7 +323,8 @@ namespace Suitcase
                 // Always add the standalone core path.
                 if (standaloneCorePath != string.Empty)
                 {
-                    systemPathValValue.Append(standaloneCorePath);
+                    // With the trailing backslash, the form that SystemPathEnvVarNeedsFixing finds.
+                    systemPathValValue.Append(standaloneCorePath + @"\");
 
                     systemPathWasFixed = installerProcess.SetPathEnvironmentVariable(parent, systemPathValValue.ToString());
                 }
@@ -502,8 +503,8 @@ namespace Suitcase
 
         /// <summary>
         /// Rebuilds the host list from the plist, finds installed hosts and reports the installed
-        /// hosts and plugins by display name. If loading fails or any one host isn't found, it
-        /// reports nothing and returns false.
+        /// hosts and plugins by display name. If loading fails, it reports nothing and returns
+        /// false.
         /// </summary>
         public bool UpdateInstallStatus()
         {
@@ -511,32 +512,32 @@ namespace Suitcase
 
             if (LoadHostAppData())
             {
-                if (FindInstalledHostApps())
+                // A host that isn't found is reported as not installed; the others still are.
+                FindInstalledHostApps();
+
+                List<string>    installedHostApps   = new List<string>();
+                List<string>    installedPlugins    = new List<string>();
+
+                foreach (KeyValuePair<HostAppType, List<HostApp>> listOfHostApps in supportedHostApps)
                 {
-                    List<string>    installedHostApps   = new List<string>();
-                    List<string>    installedPlugins    = new List<string>();
-
-                    foreach (KeyValuePair<HostAppType, List<HostApp>> listOfHostApps in supportedHostApps)
+                    foreach (HostApp hostApp in listOfHostApps.Value)
                     {
-                        foreach (HostApp hostApp in listOfHostApps.Value)
+                        hostApp.DeterminePluginInstallStatus();
+
+                        if (hostApp.IsInstalled)
                         {
-                            hostApp.DeterminePluginInstallStatus();
+                            installedHostApps.Add(hostApp.DisplayName);
 
-                            if (hostApp.IsInstalled)
+                            if (hostApp.IsPluginInstalled)
                             {
-                                installedHostApps.Add(hostApp.DisplayName);
-
-                                if (hostApp.IsPluginInstalled)
-                                {
-                                    installedPlugins.Add(hostApp.DisplayName);
-                                }
+                                installedPlugins.Add(hostApp.DisplayName);
                             }
                         }
                     }
-
-                    UICore.UICoreManager.Instance.ReportInstalledPlugins(installedHostApps, installedPlugins);
-                    installerValid = true;
                 }
+
+                UICore.UICoreManager.Instance.ReportInstalledPlugins(installedHostApps, installedPlugins);
+                installerValid = true;
             }
 
             return installerValid;
@@ -614,10 +615,11 @@ namespace Suitcase
                 readerSettings.DtdProcessing = DtdProcessing.Parse;
                 // The DTD is parsed, but with no resolver no external entity or DTD is fetched.
                 readerSettings.XmlResolver = null;
-                XmlReader plistReader = XmlReader.Create(Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), kHostAppPlistName), readerSettings);
-
                 XmlDocument plistContents = new XmlDocument();
-                plistContents.Load(plistReader);
+                using (XmlReader plistReader = XmlReader.Create(Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), kHostAppPlistName), readerSettings))
+                {
+                    plistContents.Load(plistReader);
+                }
 
                 string appName = String.Empty;
 
@@ -718,7 +720,10 @@ namespace Suitcase
                 // Returns null when the value is missing, and an empty string when the key is
                 // missing or can't be read, because the exception is swallowed. The standalone
                 // flag is not used, so both calls read the same value.
-                pathToFMCoreExe = Registry.LocalMachine.OpenSubKey(GetRegistrySubKeyName()).GetValue(kFMCoreRegistryValueName) as string;
+                using (RegistryKey coreKey = Registry.LocalMachine.OpenSubKey(GetRegistrySubKeyName()))
+                {
+                    pathToFMCoreExe = coreKey.GetValue(kFMCoreRegistryValueName) as string;
+                }
             }
             catch
             {
@@ -742,7 +747,10 @@ namespace Suitcase
         {
             try
             {
-                Registry.LocalMachine.CreateSubKey(GetRegistrySubKeyName()).SetValue(kFMCoreRegistryValueName, pathToFMCore);
+                using (RegistryKey coreKey = Registry.LocalMachine.CreateSubKey(GetRegistrySubKeyName()))
+                {
+                    coreKey.SetValue(kFMCoreRegistryValueName, pathToFMCore);
+                }
             }
             catch
             {

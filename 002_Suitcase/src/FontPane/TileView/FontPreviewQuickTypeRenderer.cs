@@ -252,9 +252,8 @@ namespace Suitcase.FontPane.TileView
             }
             BorderedLabelRenderer.Render(gdc, drawPoint, fontTile.Font.Foundry, kInfoTextEmSize, new Size(rect.Width, rect.Height), regularTextColor, selectedTextColor, out truncated);
 
-            // Overwrites the title truncation flag set in GetFontNameTextRect with the foundry
-            // label's result.
-            fontTile.IsFontNameTruncated = truncated;
+            // The foundry label's own truncation, as drawn.
+            fontTile.IsFoundryNameTruncated = truncated;
 
             drawPoint.Offset(-(kInfoLabelSpacing + versionSize.Width), 0);
             BorderedLabelRenderer.Render(gdc, drawPoint, fontTile.Font.Version,        kInfoTextEmSize, versionSize,      regularTextColor, selectedTextColor);
