@@ -23,7 +23,6 @@ namespace Suitcase.MainView
         private const int SelectVaultButtonId = 100;
         private const int CreateVaultButtonId = 200;
         private const int CancelButtonId = 300;
-        private const int TaskDialogErrorIcon = 65534;
 
         private AutoListener<SetLoginErrorEventArgs> SetLoginErrorEventListener;
         private AutoListener<ShowLoginViewEventArgs> ShowLoginViewEventListener;
@@ -199,11 +198,11 @@ namespace Suitcase.MainView
 
                 // Any result other than the three ids leaves newVault null, as does a cancelled
                 // browse, and ends back on the sign-in panel. Cancel logs out first.
-                switch ((int)Win32.TaskDialog.Show(this,
+                switch (Win32.TaskDialog.Show(this,
                     SuitcaseResources.ApplicationName,
                     question,
                     text,
-                    buttons, (Win32.TaskDialogIcon)TaskDialogErrorIcon))
+                    buttons, Win32.TaskDialogIcon.Error))
                 {
                     case SelectVaultButtonId:
                         newVault = UIEventHandlers.BrowseForVault(this);
