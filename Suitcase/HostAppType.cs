@@ -3,7 +3,6 @@ using System.Windows.Forms;
 
 namespace Suitcase
 {
-    #region toph
     public enum HostAppType
     {
         /// <summary>
@@ -17,6 +16,4 @@ namespace Suitcase
         Photoshop,
         Quark
     }
-
-    #endregion
 }

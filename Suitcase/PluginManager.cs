@@ -122,8 +122,6 @@ namespace Suitcase
         /// </summary>
         private bool MoveObsoletePluginsToDisabledFolder()
         {
-            bool success = true;
-
             if (ObsoletePluginsAreInstalled())
             {
                 if (!Directory.Exists(DisabledPluginFolderPath()))
@@ -168,7 +166,7 @@ namespace Suitcase
                 }
             }
 
-            return success;
+            return true;
         } // MoveObsoletePluginsToDisabledFolder()
 
         /// <summary>
@@ -301,7 +299,7 @@ namespace Suitcase
                     standaloneCorePath = Path.GetDirectoryName(Application.ExecutablePath);
                 }
 
-                StringBuilder systemPathValValue = new StringBuilder();
+                StringBuilder newSystemPathValue = new StringBuilder();
 
                 // Try to find the path.
                 string[] pathValueComponents = systemPathValue.Split(new char[] { ';' });
@@ -314,19 +312,19 @@ namespace Suitcase
                     }
 
                     // Build up the new path value.
-                    systemPathValValue.Append(pathValueComponents[i]);
+                    newSystemPathValue.Append(pathValueComponents[i]);
                     // Every kept entry gets a trailing ';', so the core folder can be appended
                     // straight after it. Empty entries from ";;" are kept as they are.
-                    systemPathValValue.Append(';');
+                    newSystemPathValue.Append(';');
                 }
 
                 // Always add the standalone core path.
                 if (standaloneCorePath != string.Empty)
                 {
                     // With the trailing backslash, the form that SystemPathEnvVarNeedsFixing finds.
-                    systemPathValValue.Append(standaloneCorePath + @"\");
+                    newSystemPathValue.Append(standaloneCorePath + @"\");
 
-                    systemPathWasFixed = installerProcess.SetPathEnvironmentVariable(parent, systemPathValValue.ToString());
+                    systemPathWasFixed = installerProcess.SetPathEnvironmentVariable(parent, newSystemPathValue.ToString());
                 }
             }
             catch (Exception)

@@ -21,8 +21,8 @@ namespace Suitcase.FontPane.TileView
 
         private void DrawBackground(Rectangle rect, Graphics gdc)
         {
-            using (var backroundBrush = new SolidBrush(SuitcaseColors.FontFamilyBackground))
-                gdc.FillRectangle(backroundBrush, rect);
+            using (var backgroundBrush = new SolidBrush(SuitcaseColors.FontFamilyBackground))
+                gdc.FillRectangle(backgroundBrush, rect);
 
             using (var borderPen = new Pen(SuitcaseColors.FontFamilyBorder))
             {

@@ -268,10 +268,8 @@ namespace Suitcase.FontPane.TileView
             FontTileViewItem    fontTile    = item as FontTileViewItem;
             Rectangle           headerRect  = GetHeaderRect();
             Rectangle           infoRect    = GetFontInfoIconRect();
-            int                 yOffset     = kTextOffset;
-            // The title starts kTextOffset pixels right of the info icon. The variable holds a
-            // horizontal gap despite its name.
-            int                 x           = infoRect.Right + yOffset;
+            // The title starts kTextOffset pixels right of the info icon.
+            int                 x           = infoRect.Right + kTextOffset;
             Size                textSize;
 
             using(Font f = GetDetailsTextFont(kHeaderTextSize))
